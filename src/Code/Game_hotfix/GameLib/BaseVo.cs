@@ -1,0 +1,67 @@
+using LitJson;
+using System;
+using System.Collections.Generic;
+using System.Numerics;
+using UnityEngine;
+
+namespace Code.Game_hotfix.GameLib
+{
+    public class BaseVo
+    {
+        public void initData(JsonData result)
+        {
+            foreach (KeyValuePair<string, JsonData> de in result)
+            {
+                string _k = de.Key;
+                Type t = this.GetType();
+                if (t.GetProperty(_k) != null)
+                {
+                    object o;
+                    string str;
+                    if (de.Value == null)
+                    {
+                        str = "";
+                    }
+                    else
+                    {
+                        str = de.Value.ToString();
+                    }
+                    try
+                    {
+                        if (t.GetProperty(_k).PropertyType == typeof(long))
+                        {
+                            long outData = (long)double.Parse(str);
+                            o = Convert.ChangeType(outData.ToString(), t.GetProperty(_k).PropertyType);
+                        }
+                        else if (t.GetProperty(_k).PropertyType == typeof(BigInteger))
+                        {
+                            o = Convert.ChangeType((new BigInteger(double.Parse(str))).ToString(), t.GetProperty(_k).PropertyType);
+                        }
+                        else if (t.GetProperty(_k).PropertyType == typeof(int))
+                        {
+
+                            o = Convert.ChangeType(((int)(double.Parse(str))).ToString(), t.GetProperty(_k).PropertyType);
+                        }
+                        else if (t.GetProperty(_k).PropertyType == typeof(JsonData)
+                             || t.GetProperty(_k).PropertyType == typeof(List<int>)
+                             || t.GetProperty(_k).PropertyType == typeof(List<string>))
+                        {
+                            o = de.Value;
+                        }
+                        else
+                        {
+                            o = Convert.ChangeType(str, t.GetProperty(_k).PropertyType);
+                        }
+
+                        t.GetProperty(_k).SetValue(this, o, null);
+                    }
+                    catch (Exception ex)
+                    {
+                        UnityEngine.Debug.LogError("解析出错" + _k + "=======" + str);
+                    }
+
+                }
+            }
+        }
+    }
+}

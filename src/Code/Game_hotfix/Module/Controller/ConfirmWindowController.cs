@@ -1,0 +1,34 @@
+using System;
+using BDFramework.UI;
+using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.Model;
+using Code.Game_hotfix.Module.View;
+namespace Code.Game_hotfix.Module.Controller
+{
+    /**
+     *提示
+     */
+public class ConfirmWindowController : BaseController
+{
+    public ConfirmWindowController(WinEnum module_name) : base()
+    {
+        controller_name = module_name;
+        isNoUseScaleWindow = false;
+		isCLoseAndUnloader = true;
+		isCloseOtherModule = false;
+    }
+
+
+    public override void init()
+    {
+		base.init();
+		
+    }
+
+	public void showMsg(string str, System.Action okcb=null,System.Action cancelCb=null) {
+		(getWindow() as ConfirmWindowView).setWindowParams(str,okcb,cancelCb);
+	}
+
+
+}
+}

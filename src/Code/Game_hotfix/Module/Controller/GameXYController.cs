@@ -1,0 +1,26 @@
+using BDFramework.UI;
+using UnityEngine;
+using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.Model;
+using Code.Game_hotfix.Module.View;
+namespace Code.Game_hotfix.Module.Controller {
+    /*
+	 * 打xy
+	 */
+    public class GameXYController : BaseController {
+		public GameXYController(WinEnum module_name) : base() {
+            controller_name = module_name;
+			isNoUseScaleWindow = false;
+			isCLoseAndUnloader = true;
+
+			isCloseOtherModule = false;
+		}
+
+		public override void init() {
+			base.init();
+			
+		}
+		
+
+	}
+}

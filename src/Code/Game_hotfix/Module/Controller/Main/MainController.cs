@@ -1,0 +1,24 @@
+using BDFramework.UI;
+using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.Model;
+using Code.Game_hotfix.Module.View;
+namespace Code.Game_hotfix.Module.Controller.Main
+{
+public class MainController : BaseController
+{
+    public MainController(WinEnum module_name) : base()
+    {
+        controller_name = module_name;
+        isNoUseScaleWindow = true;
+        isCLoseAndUnloader = true;
+
+        isCloseOtherModule = true;
+    }
+
+    public override void init()
+    {
+        base.init();
+    }
+
+}
+}

@@ -1,0 +1,20 @@
+using BDFramework.UI;
+using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.Model;
+using Code.Game_hotfix.Module.View;
+namespace Code.Game_hotfix.Module.Controller.RpReward {
+	public class AdRewardController : BaseController {
+		public AdRewardController(WinEnum module_name) : base() {
+            controller_name = module_name;
+			isNoUseScaleWindow = false;
+			isCLoseAndUnloader = true;
+
+			isCloseOtherModule = false;
+		}
+
+		public override void init() {
+			base.init();
+		}
+
+	}
+}

@@ -1,0 +1,19 @@
+using BDFramework.UI;
+using Code.Game_hotfix.GameLib;
+using Code.Game_hotfix.Module.Model;
+using Code.Game_hotfix.Module.View;
+namespace Code.Game_hotfix.Module.Controller.WatchAd {
+	public class WatchAdController : BaseController {
+		public WatchAdController(WinEnum module_name) : base() {
+            controller_name = module_name;
+			isNoUseScaleWindow = false;
+			isCLoseAndUnloader = true;
+
+			isCloseOtherModule = false;
+		}
+
+		public override void init() {
+			base.init();
+		}
+	}
+}

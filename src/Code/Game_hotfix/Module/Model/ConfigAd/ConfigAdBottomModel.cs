@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Code.Game_hotfix.GameLib;
+using Game.GameCore;
+using Code.Game_hotfix.Module.Model.ConfigAd.Vo;
+
+
+namespace Code.Game_hotfix.Module.Model.ConfigAd
+{
+    /// <summary>
+    /// 小banner
+    /// </summary>
+    public class ConfigAdBottomModel : BaseModel<ConfigAdBottomModel>, IBaseModel
+    {
+        public Dictionary<string, ConfigAdVo> confs = new Dictionary<string, ConfigAdVo>();
+
+        public override void initDataListener()
+        {
+            setDataListen("CONFIG_AD_CONFIG_BOTTOM_NATIVE");
+        }
+
+        public override void updateCommandData(LitJson.JsonData obj)
+        {
+            var vo = new ConfigAdVo();
+            vo.initData(obj);
+            confs[vo.Id] = vo;
+        }
+
+        public void clearConfigs()
+        {
+            confs.Clear();
+        }
+
+        public ConfigAdVo roundAd()
+        {
+            return ConfigAdVo.roundAdConfig(confs);
+        }
+    }
+}
