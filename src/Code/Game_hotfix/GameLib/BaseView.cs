@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System;
 using BDFramework.Mgr;
 using BDFramework.UFlux;
-using BDFramework.UFlux.Reactors;
 using Code.Game_hotfix.Module;
 using UnityEngine;
 using Game.GameCore;
 using DG.Tweening;
-using DG.Tweening.Core;
 namespace Code.Game_hotfix.GameLib
 {
     public class BaseView : AWindow

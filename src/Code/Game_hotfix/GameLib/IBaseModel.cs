@@ -2,7 +2,6 @@
  * The contract for data models: listen on data keys, optionally also before or after a change,
  * apply JSON command data, build the initial data and initialise.
  */
-using DG.Tweening.Plugins.Core.PathCore;
 using LitJson;
 
 namespace Code.Game_hotfix.GameLib

@@ -1,7 +1,6 @@
 using System.Collections;
 using LitJson;
 using BDFramework.UI;
-using Code.Game_hotfix.Controller;
 using System;
 using Game.GameCore;
 using Code.Game_hotfix.Module;

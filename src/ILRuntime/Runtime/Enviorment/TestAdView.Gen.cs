@@ -1,6 +1,6 @@
 namespace ILRuntime.Runtime.Enviorment
 {
-    [BDFramework.UFlux.UIAttribute((int)BDFramework.UI.WinEnum.Game_Public_TestAd_TestAdView, "Windows/TestAd/TestAdView")]
+    [BDFramework.UFlux.UIAttribute((int)BDFramework.UI.WinEnum.Game_Ad_Test_View, "Windows/TestAd/TestAdView")]
     public class TestAdView : Code.Game_hotfix.GameLib.BaseView
     {
 

@@ -1,6 +1,7 @@
 using BDFramework.UFlux;
 using BDFramework.UFlux.View.Props;
 using DG.Tweening;
+using Code.Game_hotfix.GameLib;
 using Game.GameCore;
 using System;
 using System.Collections.Generic;

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 namespace Code.Game_hotfix.Module.View
 {
-        [UI((int)WinEnum.GAME_TOP, "Windows/Main/GameTopView")]
+        [UI((int)WinEnum.Game_Top_View, "Windows/Main/GameTopView")]
         public class GameTopView: BaseView
         {
                 [TransformPath("top_bg/user_avatar")] public Image avatar;

@@ -1,12 +1,10 @@
 using BDFramework;
-using BDFramework.Log;
 using BDFramework.UI;
 using BDFramework.UFlux;
 using Game.GameCore;
 using UnityEngine;
 using UnityEngine.UI;
 using Code.Game_hotfix.GameLib;
-using Code.Game_hotfix.GameLib.Api;
 using Code.Game_hotfix.Module.Model.User;
 
 namespace Code.Game_hotfix.Module.View

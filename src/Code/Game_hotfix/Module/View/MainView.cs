@@ -3,21 +3,17 @@ using BDFramework.UFlux;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model.Enemy;
 using Code.Game_hotfix.Module.Model.GameSys;
-using Code.Game_hotfix.Module.Model.Guide;
 using Code.Game_hotfix.Module.Model.Slot;
-using Code.Game_hotfix.Module.Model.SlotWatchads;
 using Code.Game_hotfix.Module.Model.User;
 using DG.Tweening;
 using Game.GameCore;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
-using UnityEngine.Audio;
 using Debug = UnityEngine.Debug;
 
 namespace Code.Game_hotfix.Module.View
 {
-	[UI((int)BDFramework.UI.WinEnum.GAME_MAIN_VIEW, "Windows/Main/MainView")]
+	[UI((int)BDFramework.UI.WinEnum.Game_Main_View, "Windows/Main/MainView")]
 	public class MainView : BaseView
 	{
 		

@@ -3,7 +3,6 @@ using BDFramework.UFlux;
 using Game.GameCore;
 using DG.Tweening;
 using Code.Game_hotfix.GameLib;
-using Code.Game_hotfix.Module.Model.Pay;
 using Code.Game_hotfix.Module.Model.User;
 using System.Collections.Generic;
 using UnityEngine.UI;

@@ -28,7 +28,7 @@ namespace Code.Game_hotfix.Module.View
             {
                 if(name.text=="" || id_number.text == "")
                 {
-                    GameLib.ModuleHelper.ShowSysMsg("输入有误");
+                    ModuleHelper.ShowSysMsg("输入有误");
                     return;
                 }
 

@@ -8,7 +8,6 @@ using Game.GameUtils;
 using Game.Model;
 using UnityEngine;
 using UnityEngine.UI;
-using Button = UnityEngine.UI.Button;
 using Random = System.Random;
 
 namespace Code.Game_hotfix.Module.View

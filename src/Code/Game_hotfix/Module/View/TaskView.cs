@@ -1,7 +1,6 @@
 using BDFramework.UFlux;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model;
-using Code.Game_hotfix.Module.Model.SlotTask;
 using Game.GameCore;
 using UnityEngine;
 using UnityEngine.EventSystems;

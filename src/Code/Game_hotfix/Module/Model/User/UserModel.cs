@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model.User.VO;
 using Game.GameCore;
-using Code.Game_hotfix.Constant;
 using Code.Game_hotfix.Module.Model.GameSys;
 
 namespace Code.Game_hotfix.Module.Model.User {

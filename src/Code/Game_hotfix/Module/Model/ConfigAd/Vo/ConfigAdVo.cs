@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Code.Game_hotfix.GameLib;
 using Game.GameCore;
-using Debug = BDFramework.Debug;
 
 
 namespace Code.Game_hotfix.Module.Model.ConfigAd.Vo

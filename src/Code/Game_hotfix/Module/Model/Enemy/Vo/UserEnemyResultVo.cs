@@ -1,6 +1,5 @@
 using Code.Game_hotfix.GameLib;
 using Game.GameCore;
-using Debug = BDFramework.Debug;
 
 
 namespace Code.Game_hotfix.Module.Model.Enemy.Vo

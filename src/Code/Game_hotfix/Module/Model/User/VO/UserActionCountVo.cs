@@ -1,6 +1,5 @@
 using UnityEngine;
 using Code.Game_hotfix.GameLib;
-using UnityEngine.Assertions;
 
 namespace Code.Game_hotfix.Module.Model.User.VO{
 	public class UserActionCountVo:BaseVo {
