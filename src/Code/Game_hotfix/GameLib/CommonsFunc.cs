@@ -39,7 +39,7 @@ public class CommonsFunc
             sumWeight += item.Value;
             newDatas[item.Key] = sumWeight;
         }
-        numberCount = Range(0, sumWeight);
+        numberCount = Range(0, sumWeight - 1);
         foreach (var item in newDatas) {
             if (numberCount < item.Value) {
                 return item.Key;
