@@ -161,12 +161,19 @@ namespace Tests
             Assert.Equal(0, GameSysModel.getInstance().data.server_time);
             game.Login();
             var system = GameSysModel.getInstance().data;
-            system.server_time = 0;
-            game.Until(() => system.server_time > 0);
-            system.server_time = 0;
-            game.Frames(2.5f);
-            Assert.Equal(0, system.server_time);
-            game.Until(() => system.server_time > 0);
+            float NextUpdate()
+            {
+                system.server_time = 0;
+                var time = 0f;
+                for (; system.server_time == 0; time += 1 / 30f)
+                {
+                    Assert.True(time < 10, "no update");
+                    game.Frames(1 / 30f);
+                }
+                return time;
+            }
+            NextUpdate();
+            Assert.InRange(NextUpdate(), 2.5f, 3.5f);
             Assert.InRange(GameSysModel.getInstance().getGameServerTime() - DateTimeOffset.UtcNow.ToUnixTimeSeconds(), -2, 2);
         });
 
@@ -193,6 +200,9 @@ namespace Tests
             Assert.Equal("Materials/UIGray", game.Node("DailyCheckInView/bg/point1").GetComponent<Image>().material.name);
             Assert.Null(game.Node("DailyCheckInView/bg/point2").GetComponent<Image>().material);
             game.Click("DailyCheckInView/bg/point2");
+            game.Until(() => !game.IsOpen("DailyCheckInView"));
+            game.Click("MainView/bg/top_buttons/btn_daily");
+            game.Click("DailyCheckInView/bg/btn_close");
             game.Until(() => !game.IsOpen("DailyCheckInView"));
             Assert.Equal(gold + 1000, UserModel.getInstance().data.gold);
         });
