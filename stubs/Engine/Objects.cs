@@ -230,11 +230,7 @@ namespace UnityEngine
             set => localPosition = parent == null ? value : value - parent.position;
         }
 
-        public Transform parent
-        {
-            get => parentNode;
-            set => SetParent(value);
-        }
+        public Transform parent => parentNode;
 
         public int childCount => children.Count;
 

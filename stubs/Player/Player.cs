@@ -6,7 +6,7 @@
  *     click PATH        what a tap on that node does (its click handlers run)
  *     type PATH TEXT    sets the text of the InputField at PATH
  *     wait SECONDS      runs frames that long before the next command
- *     show              prints each open window and its active nodes
+ *     show              prints each open window and its active nodes (texts, sprites, materials, rotations)
  *     quit
  * PATH starts with the window's name, e.g. LoginView/bottom/btn_login. Logs go to standard error.
  */
@@ -122,6 +122,7 @@ namespace Player
                 line.Append(image.enabled ? "" : " image-off");
                 line.Append(image.fillAmount < 1 ? " fill=" + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture) : "");
             }
+            line.Append(node.eulerAngles.z != 0 ? " rotation=" + (node.eulerAngles.z % 360).ToString("0", CultureInfo.InvariantCulture) : "");
             var label = node.GetComponent<Text>();
             line.Append(label != null ? " text=\"" + label.text + "\"" : "");
             var input = node.GetComponent<InputField>();
@@ -186,7 +187,7 @@ namespace Player
                             break;
                     }
                 }
-                Thread.Sleep(1000 / 30);
+                Thread.Sleep(1000 / 60);
             }
         }
     }
