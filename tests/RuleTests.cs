@@ -225,7 +225,8 @@ namespace Tests
             Assert.Equal("请输入正确的姓名和身份证号", game.Text("AlertWindowView/bg/Desc"));
 
             var netErrors = 0;
-            ModelHelper.getInstance().initModelBase("http://127.0.0.1:1/", ModelHelper.getInstance()._extHash, null, () => netErrors++, null);
+            ModelHelper.getInstance().initModelBase(game.Server.Url, ModelHelper.getInstance()._extHash, null, () => netErrors++, null);
+            game.Server.Dispose();
             UserModel.getInstance().API_IdCheck("张三", "1101", () => calls++);
             game.Until(() => netErrors == 1);
             game.Frames(0.2f);

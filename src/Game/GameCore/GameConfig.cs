@@ -19,7 +19,7 @@ namespace Game.GameCore
         public static string platform_type = "win";
 
         /// <summary>
-        /// 游戏服务器地址, 由环境变量 GAME_SERVER_URL 设置, 例如 http://127.0.0.1:5005/
+        /// 游戏服务器地址 (以 / 结尾), 由环境变量 GAME_SERVER_URL 设置
         /// </summary>
         public static string server_url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
     }
