@@ -1,7 +1,8 @@
 /*
  * Boots the game the way the player does, against the game server stand-in started in-process on
- * a free loopback port, and runs its frames. Isolated runs a test's body in a load context of its
- * own, so that the game's singletons and the engine's scene start fresh for every test.
+ * a free loopback port, and runs its frames. Isolated runs a test's body (a lambda that captures
+ * nothing) in a load context of its own, so that the game's singletons and the engine's scene
+ * start fresh for every test.
  */
 using System;
 using System.Diagnostics;
