@@ -290,13 +290,17 @@ namespace UnityEngine
         internal Action update;
 
         /// <summary>
-        /// Finds the behaviour's own Update, as Unity does by name, and lets the frame tick call it.
+        /// Finds the behaviour's own Update, as Unity does by name, and lets the frame tick call it;
+        /// a behaviour without one is left out of the tick.
         /// </summary>
         internal void Bind()
         {
             var method = GetType().GetMethod("Update", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-            update = method == null ? null : (Action)Delegate.CreateDelegate(typeof(Action), this, method);
-            EngineLoop.behaviours.Add(this);
+            if (method != null)
+            {
+                update = (Action)Delegate.CreateDelegate(typeof(Action), this, method);
+                EngineLoop.behaviours.Add(this);
+            }
         }
 
         public void StartCoroutine(IEnumerator routine)
@@ -327,7 +331,7 @@ namespace UnityEngine
                 {
                     behaviours.Remove(behaviour);
                 }
-                else if (behaviour.update != null && behaviour.enabled && behaviour.gameObject.activeInHierarchy)
+                else if (behaviour.enabled && behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.update();
                 }

@@ -59,11 +59,8 @@ namespace Player
         public Transform Find(string path)
         {
             var parts = path.Split('/', 2);
-            foreach (var window in Windows().Where(w => w.name == parts[0]))
-            {
-                return parts.Length == 1 ? window : window.Find(parts[1]);
-            }
-            return null;
+            var window = Windows().FirstOrDefault(w => w.name == parts[0]);
+            return window == null || parts.Length == 1 ? window : window.Find(parts[1]);
         }
 
         public string Click(string path)
