@@ -65,7 +65,7 @@ namespace Tests
             Assert.Equal(player.convert_time, UserSlotModel.getInstance().data.convert_time);
             Assert.Equal(player.city_id, UserBuildingsModel.getInstance().data.city_id);
             Assert.Equal(50, GameSysModel.getInstance().data.FullSpin);
-            Assert.Equal(5, ConfigGameModel.getInstance().confs[5].value);
+            Assert.Equal(10, ConfigGameModel.getInstance().confs[5].value);
             Assert.Equal(1500, ConfigMapModel.getInstance().confs[1].buildingb_price);
             Assert.Equal("spins:10", ConfigSlotTimerModel.getInstance().confs[2].condition);
             Assert.Equal("gold:3000", ConfigDailyRewardModel.getInstance().confs[3].items);

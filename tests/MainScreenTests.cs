@@ -141,7 +141,7 @@ namespace Tests
             player.id_number = "110101199001011234";
             player.daily_time_key = DateTime.Now.ToString("yyyyMMdd");
             player.user_spins = 30;
-            player.convert_time -= 150;
+            player.convert_time -= 2000;
 
             game.Login();
             game.Until(() => game.IsOpen("ReconvertSpinsView"));

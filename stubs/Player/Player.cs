@@ -166,11 +166,11 @@ namespace Player
                         case "click":
                             Console.WriteLine(player.Click(path));
                             break;
-                        case "type":
+                        case "type" when words.Length > 1:
                             Console.WriteLine(player.Type(words[1], words.Length > 2 ? words[2] : ""));
                             break;
-                        case "wait":
-                            waitUntil = now + double.Parse(words[1], CultureInfo.InvariantCulture);
+                        case "wait" when words.Length > 1 && double.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds):
+                            waitUntil = now + seconds;
                             break;
                         case "show":
                             Console.Write(player.Show());
@@ -184,7 +184,7 @@ namespace Player
                             break;
                     }
                 }
-                Thread.Sleep(1000 / 60);
+                Thread.Sleep(1000 / 30);
             }
         }
     }
