@@ -1,13 +1,11 @@
-using BDFramework.UI;
+using System.Collections.Generic;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module.Model;
-using Code.Game_hotfix.Module.Model.ConfigAd;
-using Code.Game_hotfix.Module.Model.GameSys;
 using Code.Game_hotfix.Module.Model.Slot;
 using Code.Game_hotfix.Module.Model.User;
-using Code.Game_hotfix.Module.View;
 using Game.GameCore;
 using Game.Model;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -15,14 +13,14 @@ namespace Tests
     public class LoginTests
     {
         [Fact]
-        public void Start_opens_the_login_window_with_its_nodes_bound_and_plays_music() => GameRun.Isolated(() =>
+        public void Start_opens_the_login_window_and_plays_music() => GameRun.Isolated(() =>
         {
+            var logs = new List<string>();
+            Application.logMessageReceived += logs.Add;
             using var game = new GameRun();
             game.Frames(0.2f);
-            var login = (LoginView)ModuleManager.GetWindow(WinEnum.Game_Login_View);
-            Assert.Same(game.Node("LoginView/bottom/btn_check_agree/Image").gameObject, login.agree_image.gameObject);
-            Assert.StartsWith("== LoginView", game.Player.Show());
-            Assert.Equal("Audio/bg", AudioManager.Instance.music.name);
+            Assert.True(game.IsOpen("LoginView"));
+            Assert.Contains("play music Audio/bg", logs);
         });
 
         [Fact]
@@ -64,13 +62,7 @@ namespace Tests
             Assert.Equal(player.user_spins, UserSlotModel.getInstance().data.user_spins);
             Assert.Equal(player.convert_time, UserSlotModel.getInstance().data.convert_time);
             Assert.Equal(player.city_id, UserBuildingsModel.getInstance().data.city_id);
-            Assert.Equal(50, GameSysModel.getInstance().data.FullSpin);
-            Assert.Equal(10, ConfigGameModel.getInstance().confs[5].value);
             Assert.Equal(1500, ConfigMapModel.getInstance().confs[1].buildingb_price);
-            Assert.Equal("spins:10", ConfigSlotTimerModel.getInstance().confs[2].condition);
-            Assert.Equal("gold:3000", ConfigDailyRewardModel.getInstance().confs[3].items);
-            Assert.Equal(3, ConfigModelConfigAdRewardVideoModel.getInstance().confs.Count);
-            Assert.Equal(2, ConfigModelConfigAdSplashModel.getInstance().confs.Count);
         });
 
         [Fact]

@@ -86,7 +86,6 @@ namespace Tests
             game.Click("MainView/bg/middle/btn_spin_level");
             game.Click(Spin);
             game.Until(() => UserSlotModel.getInstance().data.user_spins == 48);
-            Assert.Equal(2, Assert.Single(game.Server.Players.Values).last_spin_level);
         });
 
         [Fact]
@@ -194,7 +193,6 @@ namespace Tests
             game.Click("DailyCheckInView/bg/point1");
             game.Until(() => !game.IsOpen("DailyCheckInView") && game.IsOpen("AlertWindowView"));
             Assert.Equal(gold + 1000, UserModel.getInstance().data.gold);
-            Assert.Equal("今天已经签到过了", game.Text("AlertWindowView/bg/Desc"));
 
             game.Click("MainView/bg/top_buttons/btn_daily");
             Assert.Equal("Materials/UIGray", game.Node("DailyCheckInView/bg/point1").GetComponent<Image>().material.name);

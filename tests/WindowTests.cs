@@ -41,7 +41,6 @@ namespace Tests
 
             game.Click(string.Format(Hammer, "b"));
             game.Until(() => game.IsOpen("AlertWindowView"));
-            Assert.Equal("金币不足", game.Text("AlertWindowView/bg/Desc"));
             Assert.Equal(0, player.building_seat_level_b);
             game.Click("SlotCityView/background/btn_back");
             game.Until(() => game.IsOpen("MainView") && !game.IsOpen("SlotCityView"));

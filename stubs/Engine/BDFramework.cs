@@ -153,12 +153,7 @@ namespace BDFramework.UFlux
                     var bind = field.GetCustomAttribute<TransformPathAttribute>();
                     if (bind != null)
                     {
-                        var value = Resources.Bind(root.Find(bind.Path), field.FieldType);
-                        if (value == null)
-                        {
-                            Debug.LogError(path + " has no " + field.FieldType.Name + " at " + bind.Path);
-                        }
-                        field.SetValue(owner, value);
+                        field.SetValue(owner, Resources.Bind(root.Find(bind.Path), field.FieldType));
                     }
                 }
             }

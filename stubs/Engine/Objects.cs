@@ -47,14 +47,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            var go = obj as GameObject;
-            if (go == null)
-            {
-                var component = (Component)obj;
-                component.gameObject.components.Remove(component);
-                component.destroyed = true;
-                return;
-            }
+            var go = (GameObject)obj;
             go.transform.SetParent(null);
             go.MarkDestroyed();
         }
@@ -301,11 +294,6 @@ namespace UnityEngine
                 update = (Action)Delegate.CreateDelegate(typeof(Action), this, method);
                 EngineLoop.behaviours.Add(this);
             }
-        }
-
-        public void StartCoroutine(IEnumerator routine)
-        {
-            EngineLoop.StartCoroutine(routine);
         }
     }
 

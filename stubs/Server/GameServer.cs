@@ -67,14 +67,8 @@ namespace Server
 
         public void Dispose()
         {
-            try
-            {
-                listener.Stop();
-                listener.Close();
-            }
-            catch (ObjectDisposedException)
-            {
-            }
+            listener.Stop();
+            listener.Close();
         }
 
         public static void Main(string[] args)
@@ -198,11 +192,7 @@ namespace Server
 
         private JsonArray Login(NameValueCollection form)
         {
-            string platformUid = form["platform_uid"] ?? "";
-            if (platformUid == "")
-            {
-                return Error("登录参数错误");
-            }
+            string platformUid = form["platform_uid"];
             PlayerState player = Players.Values.FirstOrDefault(p => p.platform_uid == platformUid);
             if (player == null)
             {
@@ -214,14 +204,11 @@ namespace Server
                 player.pass_key = NewPassKey();
                 player.gold = DataLong("new_player_gold");
                 player.reward_power = DataLong("reward_power");
-                player.register_date = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 player.wheel_next_time = now + DataLong("wheel_cooldown_seconds");
                 player.user_spins = FullSpin();
                 player.convert_time = now;
                 Players[player.user_id] = player;
             }
-            player.device_type = form["device_type"] ?? player.device_type;
-            player.device_id = form["device_id"] ?? player.device_id;
 
             JsonArray answer = Entries(
                 Entry("DATA_USER", UserData(player)),
@@ -242,10 +229,6 @@ namespace Server
         private JsonArray SlotResult(PlayerState player, NameValueCollection form)
         {
             int level = ParseInt(form["spin_level"], 1);
-            if (level < 1)
-            {
-                level = 1;
-            }
             if (player.user_spins < level)
             {
                 return Error("体力不足");
@@ -255,9 +238,6 @@ namespace Server
                 player.convert_time = Now();
             }
             player.user_spins -= level;
-            player.used_spins += level;
-            player.use_slot_level = level;
-            player.last_spin_level = level;
 
             int[] symbols = new int[9];
             for (int i = 0; i < symbols.Length; i++)
@@ -285,7 +265,6 @@ namespace Server
             }
             player.last_reward_gold = reward;
             player.gold += reward;
-            player.all_reward_gold += reward;
             player.last_result = "[" + string.Join(",", symbols) + "]";
 
             if (symbols.Count(s => s == 5) >= 3)
@@ -375,12 +354,11 @@ namespace Server
 
         private JsonArray ReconvertSpin(PlayerState player)
         {
-            long minutes = Math.Max(1, NodeLong(ConfigRow("CONFIG_GAME", 4)["value"]));
+            long minutes = NodeLong(ConfigRow("CONFIG_GAME", 4)["value"]);
             long per = NodeLong(ConfigRow("CONFIG_GAME", 5)["value"]);
             long now = Now();
             long restored = (now - player.convert_time) / 60 / minutes * per;
             restored = Math.Min(restored, FullSpin() - player.user_spins);
-            restored = Math.Max(restored, 0);
             player.user_spins += restored;
             player.convert_time = now;
             return Entries(Entry("DATA_USER_SLOT_INFO", SlotData(player)));
@@ -388,12 +366,8 @@ namespace Server
 
         private JsonArray UpBuildings(PlayerState player, NameValueCollection form)
         {
-            string type = (form["building_type"] ?? "").ToLowerInvariant();
+            string type = form["building_type"];
             JsonObject city = ConfigRow("CONFIG_MAP", player.city_id);
-            if (Array.IndexOf(buildingTypes, type) < 0 || city == null)
-            {
-                return Error("没有这个建筑");
-            }
             int level = player.GetLevel(type);
             if (level >= maxBuildingLevel)
             {
@@ -434,17 +408,9 @@ namespace Server
             foreach (string item in items.Split(';', StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] parts = item.Split(':');
-                if (parts.Length != 2 || !long.TryParse(parts[1], out long count))
-                {
-                    continue;
-                }
                 if (parts[0] == "gold")
                 {
-                    player.gold += count;
-                }
-                else if (parts[0] == "spins")
-                {
-                    player.user_spins += count;
+                    player.gold += long.Parse(parts[1], CultureInfo.InvariantCulture);
                 }
             }
             return Entries(Entry("DATA_USER", UserData(player)), Entry("DATA_USER_SLOT_INFO", SlotData(player)));
@@ -452,8 +418,8 @@ namespace Server
 
         private JsonArray IdValide(PlayerState player, NameValueCollection form)
         {
-            string idName = (form["id_name"] ?? "").Trim();
-            string idNumber = (form["id_number"] ?? "").Trim();
+            string idName = form["id_name"] ?? "";
+            string idNumber = form["id_number"] ?? "";
             if (idName == "" || idNumber == "")
             {
                 return Error("请输入正确的姓名和身份证号");
@@ -474,10 +440,7 @@ namespace Server
                 ["gold"] = p.gold,
                 ["reward_power"] = p.reward_power,
                 ["platform_uid"] = p.platform_uid,
-                ["device_type"] = p.device_type,
-                ["device_id"] = p.device_id,
                 ["head_url"] = "",
-                ["register_date"] = p.register_date,
                 ["id_name"] = p.id_name,
                 ["id_number"] = p.id_number,
                 ["daily_mark"] = p.daily_mark,
@@ -504,13 +467,9 @@ namespace Server
             {
                 ["user_id"] = p.user_id,
                 ["user_spins"] = p.user_spins,
-                ["use_slot_level"] = p.use_slot_level,
-                ["used_spins"] = p.used_spins,
-                ["all_reward_gold"] = p.all_reward_gold,
                 ["slot_status"] = p.slot_status,
                 ["last_reward_gold"] = p.last_reward_gold,
                 ["last_result"] = p.last_result,
-                ["last_spin_level"] = p.last_spin_level,
                 ["enemy_stole_count"] = p.enemy_stole_count,
                 ["enemy_stole_seats"] = p.enemy_stole_seats,
                 ["convert_time"] = p.convert_time,

@@ -12,9 +12,6 @@ namespace Server
         public string pass_key = "";
         public long gold;
         public long reward_power;
-        public string device_type = "";
-        public string device_id = "";
-        public string register_date = "";
         public string id_name = "";
         public string id_number = "";
         public int daily_mark;
@@ -23,13 +20,9 @@ namespace Server
 
         // slot
         public long user_spins;
-        public int use_slot_level;
-        public long used_spins;
-        public long all_reward_gold;
         public string slot_status = "";
         public long last_reward_gold;
         public string last_result = "";
-        public int last_spin_level;
         public int enemy_stole_count;
         public string enemy_stole_seats = "";
         public long convert_time;

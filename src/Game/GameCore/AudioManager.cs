@@ -8,14 +8,11 @@ namespace Game.GameCore
     /// </summary>
     public class AudioManager
     {
-        public static AudioManager Instance { get; } = new AudioManager();
-
-        //正在播放的背景音乐
-        public AudioClip music;
+        public static AudioManager Instance = new AudioManager();
 
         public void playMusic(string name, bool isLoop)
         {
-            music = BResources.Load<AudioClip>("Audio/" + name);
+            AudioClip music = BResources.Load<AudioClip>("Audio/" + name);
             Debug.Log("play music " + music.name);
         }
 

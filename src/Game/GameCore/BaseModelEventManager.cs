@@ -37,11 +37,13 @@ namespace Game.GameCore
             }
             foreach (var listener in listeners[key].ToArray())
             {
-                if (listener is Action<T> withData)
+                var withData = listener as Action<T>;
+                var noData = listener as Action;
+                if (withData != null)
                 {
                     withData(value);
                 }
-                else if (listener is Action noData)
+                else if (noData != null)
                 {
                     noData();
                 }

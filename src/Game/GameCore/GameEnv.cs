@@ -7,7 +7,10 @@ namespace Game.GameCore
     {
         public static GameEnv instance = new GameEnv();
 
-        public string PlatformType => GameConfig.platform_type;
+        public string PlatformType
+        {
+            get { return GameConfig.platform_type; }
+        }
 
         //非 win 平台由 sdk 登录后设置
         public string platform_uid = "";

@@ -23,15 +23,11 @@ namespace Game.GameCore
             {
                 form[entry.Key.ToString()] = entry.Value + "";
             }
-            var request = Task.Run(async () =>
-            {
-                var response = await client.PostAsync(url, new FormUrlEncodedContent(form));
-                return (response.IsSuccessStatusCode, await response.Content.ReadAsStringAsync());
-            });
+            var request = Task.Run(() => client.PostAsync(url, new FormUrlEncodedContent(form)));
             IEnumeratorTool.StartCoroutine(waitResponse(request, cb));
         }
 
-        private IEnumerator waitResponse(Task<(bool, string)> request, Action<bool, string> cb)
+        private IEnumerator waitResponse(Task<HttpResponseMessage> request, Action<bool, string> cb)
         {
             do
             {
@@ -44,7 +40,7 @@ namespace Game.GameCore
             }
             else
             {
-                cb(request.Result.Item1, request.Result.Item2);
+                cb(request.Result.IsSuccessStatusCode, request.Result.Content.ReadAsStringAsync().Result);
             }
         }
     }
