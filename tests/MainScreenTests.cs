@@ -9,6 +9,7 @@ using Code.Game_hotfix.Module.Model.Slot;
 using Code.Game_hotfix.Module.Model.User;
 using Code.Game_hotfix.Module.View;
 using Game.GameCore;
+using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -41,6 +42,7 @@ namespace Tests
             game.Login();
             var main = (MainView)ModuleManager.GetWindow(WinEnum.Game_Main_View);
             game.Click(Spin);
+            game.Click(Spin);
             game.Until(() => UserSlotModel.getInstance().data.user_spins == 49);
             game.Until(() => main.isShowResultFinish);
 
@@ -55,6 +57,7 @@ namespace Tests
                 }
             }
             var player = Assert.Single(game.Server.Players.Values);
+            Assert.Equal(49, player.user_spins);
             Assert.Equal(300, player.last_reward_gold);
             Assert.Equal(player.gold + "", game.Text("GameTopView/top_bg/gold_border/value"));
             Assert.Equal("300", game.Text("MainView/bg/middle/top/last_reward_gold"));
@@ -69,6 +72,9 @@ namespace Tests
             Assert.Equal("体力不足", game.Text("AlertWindowView/bg/Desc"));
             game.Click("AlertWindowView/bg/btn_ok");
             game.Until(() => !game.IsOpen("AlertWindowView"));
+            player.user_spins = 1;
+            game.Click(Spin);
+            game.Until(() => UserSlotModel.getInstance().data.user_spins == 0);
         });
 
         [Fact]
@@ -194,7 +200,12 @@ namespace Tests
             game.Until(() => !game.IsOpen("DailyCheckInView") && game.IsOpen("AlertWindowView"));
             Assert.Equal(gold + 1000, UserModel.getInstance().data.gold);
 
+            ModelEventManager.DispatchEvent("CONFIG_DAILY_REWARD", JsonMapper.ToObject("{\"Id\":2,\"keep_day\":2,\"items\":\"gold:2000;spin:5\"}"));
             game.Click("MainView/bg/top_buttons/btn_daily");
+            var rewards = game.Node("DailyCheckInView/bg/point2").GetComponentsInChildren<Image>().Where(i => i.name.StartsWith("Image")).ToArray();
+            Assert.Equal(new[] { "Image/rewarditem/gold", "Image/rewarditem/spin" }, rewards.Select(r => r.sprite.name));
+            Assert.Equal(new[] { "2000", "5" }, rewards.Select(r => r.transform.Find("value").GetComponent<Text>().text));
+            Assert.Equal(80, rewards[0].transform.localPosition.x - rewards[1].transform.localPosition.x);
             Assert.Equal("Materials/UIGray", game.Node("DailyCheckInView/bg/point1").GetComponent<Image>().material.name);
             Assert.Null(game.Node("DailyCheckInView/bg/point2").GetComponent<Image>().material);
             game.Click("DailyCheckInView/bg/point2");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BigInteger = System.Numerics.BigInteger;
 using BDFramework.UI;
 using Code.Game_hotfix.GameLib;
 using Code.Game_hotfix.Module;
@@ -24,6 +25,7 @@ namespace Tests
             public int level { get; set; }
             public string name { get; set; }
             public JsonData items { get; set; }
+            public BigInteger big { get; set; }
         }
 
         static string Day(int daysAgo) => DateTime.Now.AddDays(-daysAgo).ToString("yyyyMMdd");
@@ -60,8 +62,10 @@ namespace Tests
             Assert.Equal("5", vo.name);
             Assert.Equal(1, (int)vo.items["x"]);
             Assert.Contains("[error] 解析出错level=======many", logs);
-            vo.initData(JsonMapper.ToObject("{\"level\":3.9}"));
+            vo.initData(JsonMapper.ToObject("{\"level\":3.9,\"gold\":\"12345678901234567\",\"big\":\"123456789012345678901234567\"}"));
             Assert.Equal(3, vo.level);
+            Assert.Equal(12345678901234567, vo.gold);
+            Assert.Equal(BigInteger.Parse("123456789012345678901234567"), vo.big);
         }
 
         [Fact]
@@ -97,6 +101,7 @@ namespace Tests
             Assert.Equal(new[] { -1, -1, -1, 1, 1, 1, 1 }, user.getDailyInfos(Day(0), 3).Values);
             Assert.Equal(new[] { -1, -1, -1, 0, 1, 1, 1 }, user.getDailyInfos(Day(1), 3).Values);
             Assert.Equal(new[] { 0, 1, 1, 1, 1, 1, 1 }, user.getDailyInfos(Day(2), 3).Values);
+            Assert.Equal(new[] { 0, 1, 1, 1, 1, 1, 1 }, user.getDailyInfos(Day(1), 7).Values);
             Assert.Equal(0, user.data.daily_mark);
         });
 

@@ -30,8 +30,12 @@ namespace Tests
 
             var player = Assert.Single(game.Server.Players.Values);
             player.gold = 1200;
+            player.building_seat_level_c = 7;
             game.Click(string.Format(Hammer, "a"));
             game.Until(() => UserBuildingsModel.getInstance().data.building_seat_level_a == 1);
+            var top = game.Node("SlotCityView/background/buildings/buildingc/building");
+            Assert.True(top.gameObject.activeSelf);
+            Assert.Equal("Image/slotbuildings/3/c7", top.GetComponent<Image>().sprite?.name);
             var building = game.Node("SlotCityView/background/buildings/buildinga/building");
             Assert.True(building.gameObject.activeSelf);
             Assert.Equal("Image/slotbuildings/1/a1", building.GetComponent<Image>().sprite.name);

@@ -53,6 +53,8 @@ namespace UnityEngine
     {
         internal Vector3 euler;
 
+        public static Quaternion identity => new Quaternion();
+
         public static Quaternion Euler(Vector3 angles) => new Quaternion { euler = angles };
     }
 

@@ -20,6 +20,14 @@ namespace Game.GameCore
             add(key, listener);
         }
 
+        public static void removeEventListen<T>(string key, Action<T> listener)
+        {
+            if (listeners.ContainsKey(key))
+            {
+                listeners[key].Remove(listener);
+            }
+        }
+
         private static void add(string key, Delegate listener)
         {
             if (!listeners.ContainsKey(key))

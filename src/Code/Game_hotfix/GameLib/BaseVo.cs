@@ -30,12 +30,12 @@ namespace Code.Game_hotfix.GameLib
                     {
                         if (t.GetProperty(_k).PropertyType == typeof(long))
                         {
-                            long outData = (long)double.Parse(str);
+                            long outData = long.TryParse(str, out long exact) ? exact : (long)double.Parse(str);
                             o = Convert.ChangeType(outData.ToString(), t.GetProperty(_k).PropertyType);
                         }
                         else if (t.GetProperty(_k).PropertyType == typeof(BigInteger))
                         {
-                            o = Convert.ChangeType((new BigInteger(double.Parse(str))).ToString(), t.GetProperty(_k).PropertyType);
+                            o = BigInteger.TryParse(str, out BigInteger big) ? big : new BigInteger(double.Parse(str));
                         }
                         else if (t.GetProperty(_k).PropertyType == typeof(int))
                         {

@@ -109,7 +109,7 @@ namespace Code.Game_hotfix.GameLib
                 heightGapCount++;
             }
 
-            return Vector2.zero;
+            return contextSize;
         }
 
         /// <summary>
@@ -226,8 +226,8 @@ namespace Code.Game_hotfix.GameLib
                 if (isDt)
                 {
                     Sequence s = DOTween.Sequence();
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - 500 - firstHightGap + bottomGap, 0.01f));
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - firstHightGap + bottomGap, 0.1f + row * 0.1f));
+                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - 500, 0.01f));
+                    s.Append(temp_rect.DOAnchorPosY(tempPos.y, 0.1f + row * 0.1f));
                 }
 
                 count++;
@@ -291,8 +291,8 @@ namespace Code.Game_hotfix.GameLib
                 Sequence s = DOTween.Sequence();
                 if (isAutoMove)
                 {
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - 500 - firstHightGap, 0.01f));
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - firstHightGap, perAutomoveTime + (row * perAutomoveTime)));
+                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - 500, 0.01f));
+                    s.Append(temp_rect.DOAnchorPosY(tempPos.y, perAutomoveTime + (row * perAutomoveTime)));
                 }
 
                 count++;
@@ -309,7 +309,7 @@ namespace Code.Game_hotfix.GameLib
         public static void updateScrollContextHorizontal(Vector2 gridSize, float gap, List<RectTransform> rows, RectTransform contextArea)
         {
             //设置大小
-            Vector2 contextAreaSize = getContextSize(rows.Count, gridSize.x, gridSize.y, gap, rows.Count);
+            Vector2 contextAreaSize = rows.Count == 0 ? Vector2.zero : getContextSize(rows.Count, gridSize.x, gridSize.y, gap, rows.Count);
             contextArea.sizeDelta = new Vector2(contextAreaSize.x, contextAreaSize.y);
 
 

@@ -240,7 +240,7 @@ public class CommonsFunc
         return UnityEngine.Random.Range(min, max + 1);
     }
     private static string bigToShortConver(double goldaa, int countZ) {
-        string cData = string.Format("{0:n}", goldaa).Replace(",", "");
+        string cData = string.Format("{0:n0}", goldaa).Replace(",", "");
         int newI = cData.ToString().Length - countZ;
         if (cData.ToString().Length % 3 == 0) {
             if ((3 - newI) == 0) {
@@ -254,7 +254,7 @@ public class CommonsFunc
     }
     public static string userShortGoldNum(double gold) {
        
-        string cData = string.Format("{0:n}", gold).Replace(",", "");
+        string cData = string.Format("{0:n0}", gold).Replace(",", "");
         int dlen = cData.ToString().Length / 3;
         dlen = cData.ToString().Length % 3 > 0 ? dlen : dlen - 1;
         switch (dlen) {
@@ -361,7 +361,7 @@ public class CommonsFunc
     }
 
     public static string setTextColor(string str, string color = "#ff00ff") {
-        return "<color=\"" + "#" + color + "\">" + str + "</color>";
+        return "<color=\"" + color + "\">" + str + "</color>";
     }
     /// <summary>
     /// 算出角度0-360
@@ -405,13 +405,13 @@ public class CommonsFunc
         if (angle % 90 == 0) {
             switch ((int)angle) {
                 case 0:
-                    result = new Vector2(standard_distance, 0);
+                    result = -new Vector2(standard_distance, 0);
                     break;
                 case 90:
                     result = new Vector2(0, standard_distance);
                     break;
                 case 180:
-                    result = -new Vector2(standard_distance, 0);
+                    result = new Vector2(standard_distance, 0);
                     break;
                 case 270:
                     result = -new Vector2(0, standard_distance);

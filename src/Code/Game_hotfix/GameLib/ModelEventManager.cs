@@ -57,7 +57,7 @@ namespace Code.Game_hotfix.GameLib
         /// <param name="listener">Listener.</param>
         public static void RemoveEventListner(String key, Action<LitJson.JsonData> listener)
         {
-            BaseModelEventManager.addEventListen<LitJson.JsonData>(key, listener);
+            BaseModelEventManager.removeEventListen<LitJson.JsonData>(key, listener);
         }
     }
 }

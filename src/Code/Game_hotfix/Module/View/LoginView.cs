@@ -105,7 +105,7 @@ namespace Code.Game_hotfix.Module.View
                 }else{
                     uid = GameEnv.instance.platform_uid;
                     Debug.Log("开始登录");
-                    BaseModel<UserModel>.getInstance().API_Login(uid, "win", "uid", "0", "0", true, () =>
+                    BaseModel<UserModel>.getInstance().API_Login(uid, GameEnv.instance.PlatformType, uid, "0", "0", true, () =>
                     {
                         ModuleManager.OpenModule(WinEnum.Game_Main_View);
                     });

@@ -151,6 +151,8 @@ namespace Code.Game_hotfix.Module.View
 			}));
 			AddEventListener("CLICK_TO_RUN_SLOT", CLICK_TO_RUN_SLOT);
 			AddEventListener("SHOW_SLOT_RESULT_FINISH", SHOW_SLOT_RESULT_FINISH);
+			//转动请求被拒绝(提示框确定)后可以再转
+			AddEventListener("CLICK_ALERT_WINDOW_OK", o => { isShowResultFinish = true; });
 			AddEventListener("CLICK_TO_OPEN_CITY", CLICK_TO_OPEN_CITY);
 			AddEventListener("CLICK_TO_OPEN_ADREWARD", CLICK_TO_OPEN_ADREWARD);
 			AddEventListener("CLICK_TO_OPEN_TASK", o =>
@@ -273,6 +275,7 @@ namespace Code.Game_hotfix.Module.View
 			{
 				return;
 			}
+			isShowResultFinish = false;
 			BaseModel<UserSlotModel>.getInstance().API_result(curr_spin_level, () =>
             {
                 updateUserSpin();

@@ -42,7 +42,7 @@ namespace Code.Game_hotfix.Module.View
             game_msg.text = str;
             this.game_msg_border.gameObject.SetActive(true);
 
-            this.game_msg.transform.rotation = new Quaternion();
+            this.game_msg.transform.rotation = Quaternion.identity;
             gameMsgSq = DOTween.Sequence();
 
             gameMsgSq.Append(this.game_msg.transform.DOLocalRotate(Vector3.zero, 1));

@@ -193,13 +193,13 @@ namespace Code.Game_hotfix.Module.View
             }
             else
             {
+                buildImg.sprite = GameResourceManager.getBuildingSpite(spritePath);
+                buildImg.gameObject.SetActive(true);
                 if (level >= 7) //最高级
                 {
                     buildImg.transform.parent.Find("hammer").gameObject.SetActive(false);
                     return;
                 }
-                buildImg.sprite = GameResourceManager.getBuildingSpite(spritePath);
-                buildImg.gameObject.SetActive(true);
                 buildImg.transform.parent.Find("hammer").gameObject.SetActive(true);
             }
         }

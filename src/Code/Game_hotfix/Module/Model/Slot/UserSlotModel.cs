@@ -62,7 +62,7 @@ namespace Code.Game_hotfix.Module.Model.Slot {
 			long userTmp = UserSlotModel.getInstance().data.user_spins;
 			long spins = (GameSysModel.getInstance ().getGameServerTime () - data.convert_time)/60/long.Parse(ConfigGameModel.getInstance().confs[4].value.ToString()) * long.Parse(ConfigGameModel.getInstance ().confs [5].value.ToString ());
 			if(spins+userTmp > GameSysModel.getInstance().data.FullSpin){
-				spins = GameSysModel.getInstance().data.FullSpin - userTmp;
+				spins = System.Math.Max(0, GameSysModel.getInstance().data.FullSpin - userTmp);
 			}
 			return spins;
 				

@@ -57,8 +57,9 @@ namespace Code.Game_hotfix.Module.Model.User {
 				this.data.daily_mark = daily_mark;
 			}
 
-			//如果上次的时间小于昨天时间 则为没有领取
-			if (string.IsNullOrEmpty (this.data.daily_time_key) || int.Parse (this.data.daily_time_key) < int.Parse (GameSysModel.getInstance ().lastNightTimeKey ())) {
+			//如果上次的时间小于昨天时间 或者昨天领完了第7天 则为没有领取
+			if (string.IsNullOrEmpty (this.data.daily_time_key) || int.Parse (this.data.daily_time_key) < int.Parse (GameSysModel.getInstance ().lastNightTimeKey ())
+				|| (this.data.daily_mark == 7 && this.data.daily_time_key == GameSysModel.getInstance ().lastNightTimeKey ())) {
 				this.data.daily_mark = 0;
 			}
 
@@ -149,7 +150,7 @@ namespace Code.Game_hotfix.Module.Model.User {
 
 
 		public bool isEnoughGold (double gold) {
-			return this.data.gold > gold; 
+			return this.data.gold >= gold; 
 		}
 
 	}
