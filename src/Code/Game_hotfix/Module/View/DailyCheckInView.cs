@@ -142,14 +142,15 @@ namespace Code.Game_hotfix.Module.View
             {
                 var cc = 0;
                 var dd = 80;
-                var pos = point.transform.Find("Image").transform.localPosition;
+                var firstImg = point.transform.Find("Image");
+                var pos = firstImg.localPosition;
                 foreach (var item in hh)
                 {
                     cc++;
                     var v =  CommonsFunc.middleSeatPoint(cc, hh.Length, dd);
                     var valueChild = ((string) item).Split(':');
                     //第一个奖励用原有节点, 之后的奖励各复制一个
-                    var itemImg = cc == 1 ? point.transform.Find("Image") : GameObject.Instantiate(point.transform.Find("Image").gameObject, point.transform).transform;
+                    var itemImg = cc == 1 ? firstImg : GameObject.Instantiate(firstImg.gameObject, point.transform).transform;
                     itemImg.localPosition = pos - new Vector3(v,0);
                     itemImg.GetComponent<Image>().sprite = GameResourceManager.loadRewardItem(valueChild[0]);
                     itemImg.Find("value").GetComponent<Text>().text = valueChild[1];
