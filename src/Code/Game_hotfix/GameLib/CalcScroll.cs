@@ -2,7 +2,6 @@ using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using System.Collections.Generic;
 
 namespace Code.Game_hotfix.GameLib
 {
@@ -19,24 +18,24 @@ namespace Code.Game_hotfix.GameLib
         /// <param name="cols_count">显示的列数</param>
         public static Vector2 getContextSize(int count, float width, float height, float gap, int cols_count = 1)
         {
-            int rowll_count = count / cols_count; //行数
+            int row_count = count / cols_count; //行数
 
-            if ((count % cols_count) > 0) rowll_count++;
+            if ((count % cols_count) > 0) row_count++;
 
             float normal_width = (cols_count - 1) * gap + width * cols_count;
-            float normal_height = (rowll_count - 1) * gap + height * rowll_count;
+            float normal_height = (row_count - 1) * gap + height * row_count;
 
             return new Vector2(normal_width, normal_height);
         }
 
         public static Vector2 getContextSize(int count, int colCount, float width, float height, float gap, int cols_count = 1)
         {
-            int rowll_count = count / cols_count; //行数
+            int row_count = count / cols_count; //行数
 
-            if ((count % cols_count) > 0) rowll_count++;
+            if ((count % cols_count) > 0) row_count++;
 
             float normal_width = (cols_count - 1) * gap + width * cols_count;
-            float normal_height = (rowll_count - 1) * gap + height * rowll_count;
+            float normal_height = (row_count - 1) * gap + height * row_count;
 
             return new Vector2(normal_width, normal_height);
         }
@@ -53,13 +52,13 @@ namespace Code.Game_hotfix.GameLib
         /// <returns></returns>
         public static Vector2 getContextSize(int count, float width, float height, float width_gap, float height_gap, int cols_count = 1)
         {
-            int rowll_count = count / cols_count; //行数
+            int row_count = count / cols_count; //行数
 
-            if ((count % cols_count) > 0) rowll_count++;
+            if ((count % cols_count) > 0) row_count++;
 
 
             float normal_width = (cols_count - 1) * width_gap + width * cols_count;
-            float normal_height = (rowll_count - 1) * height_gap + height * rowll_count;
+            float normal_height = (row_count - 1) * height_gap + height * row_count;
 
             return new Vector2(normal_width, normal_height);
         }
@@ -97,7 +96,7 @@ namespace Code.Game_hotfix.GameLib
 
                 Vector3 tempPos = new Vector3(newPos.x, newPos.y, 0);
 
-                r.GetComponent<RectTransform>().anchoredPosition = tempPos;
+                r.anchoredPosition = tempPos;
 
 
                 //for align
@@ -213,21 +212,20 @@ namespace Code.Game_hotfix.GameLib
 
             foreach (RectTransform r in rows)
             {
-                row = int.Parse((count / colCount).ToString());
-                RectTransform temp_rect = r;
+                row = count / colCount;
 
                 Vector2 newPos = getPos(row, count % colCount, gridSize.x, gridSize.y, width_gap, height_gap, -contextAreaSize.x / 2 + gridSize.x / 2, contextAreaSize.y / 2 - gridSize.y / 2 - firstHightGap + bottomGap);
 
                 Vector3 tempPos = new Vector3(newPos.x, newPos.y, 0);
 
-                temp_rect.GetComponent<RectTransform>().anchoredPosition = tempPos;
+                r.anchoredPosition = tempPos;
 
                 //for align
                 if (isDt)
                 {
                     Sequence s = DOTween.Sequence();
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - 500, 0.01f));
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y, 0.1f + row * 0.1f));
+                    s.Append(r.DOAnchorPosY(tempPos.y - 500, 0.01f));
+                    s.Append(r.DOAnchorPosY(tempPos.y, 0.1f + row * 0.1f));
                 }
 
                 count++;
@@ -277,22 +275,21 @@ namespace Code.Game_hotfix.GameLib
 
             foreach (RectTransform r in rows)
             {
-                row = int.Parse((count / colCount).ToString());
-                RectTransform temp_rect = r;
+                row = count / colCount;
 
                 Vector2 newPos = getPos(row, count % colCount, gridSize.x, gridSize.y, gap, -contextAreaSize.x / 2 + gridSize.x / 2, contextAreaSize.y / 2 - gridSize.y / 2);
 
                 Vector3 tempPos = new Vector3(newPos.x, newPos.y - firstHightGap, 0);
 
-                temp_rect.GetComponent<RectTransform>().anchoredPosition = tempPos;
+                r.anchoredPosition = tempPos;
 
 
                 //for align
                 Sequence s = DOTween.Sequence();
                 if (isAutoMove)
                 {
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y - 500, 0.01f));
-                    s.Append(temp_rect.DOAnchorPosY(tempPos.y, perAutomoveTime + (row * perAutomoveTime)));
+                    s.Append(r.DOAnchorPosY(tempPos.y - 500, 0.01f));
+                    s.Append(r.DOAnchorPosY(tempPos.y, perAutomoveTime + (row * perAutomoveTime)));
                 }
 
                 count++;
@@ -319,20 +316,19 @@ namespace Code.Game_hotfix.GameLib
 
             foreach (RectTransform r in rows)
             {
-                row = int.Parse((count / col).ToString());
-                RectTransform temp_rect = r;
+                row = count / col;
 
                 Vector2 newPos = getPos(row, count % col, gridSize.x, gridSize.y, gap, -contextAreaSize.x / 2 + gridSize.x / 2, contextAreaSize.y / 2 - gridSize.y / 2);
 
                 Vector3 tempPos = new Vector3(newPos.x, newPos.y, 0);
 
-                temp_rect.GetComponent<RectTransform>().anchoredPosition = tempPos;
+                r.anchoredPosition = tempPos;
 
                 //for align
                 Sequence s = DOTween.Sequence();
 
-                s.Append(temp_rect.DOAnchorPosY(tempPos.y - 500, 0.01f));
-                s.Append(temp_rect.DOAnchorPosY(tempPos.y, 0.1f + row * 0.1f));
+                s.Append(r.DOAnchorPosY(tempPos.y - 500, 0.01f));
+                s.Append(r.DOAnchorPosY(tempPos.y, 0.1f + row * 0.1f));
 
 
                 count++;
