@@ -33,15 +33,15 @@ public class CommonsFunc
     /// <param name="datas"></param>
     /// <returns></returns>
     public static string weightRound(Dictionary<string, int> datas) {
-        int sumWeight = 0, numberCount = 0;
+        int sumWeight = 0, randomWeight = 0;
         Dictionary<string, int> newDatas = new Dictionary<string, int>();
         foreach (var item in datas) {
             sumWeight += item.Value;
             newDatas[item.Key] = sumWeight;
         }
-        numberCount = Range(0, sumWeight - 1);
+        randomWeight = Range(0, sumWeight - 1);
         foreach (var item in newDatas) {
-            if (numberCount < item.Value) {
+            if (randomWeight < item.Value) {
                 return item.Key;
             }
         }
@@ -65,11 +65,11 @@ public class CommonsFunc
     /// <returns></returns>
     public static float getParticalMaxPlayTime(GameObject obj) {
         float t = 0;
-        ParticleSystem[] workdPatical = obj.GetComponentsInChildren<ParticleSystem>();
+        ParticleSystem[] particles = obj.GetComponentsInChildren<ParticleSystem>();
 
-        for (int i = 0; i < workdPatical.Length; i++) {
-            if (t < workdPatical[i].duration) {
-                t = workdPatical[i].duration;
+        for (int i = 0; i < particles.Length; i++) {
+            if (t < particles[i].duration) {
+                t = particles[i].duration;
             }
         }
         return t;
@@ -80,13 +80,13 @@ public class CommonsFunc
     /// </summary>
     /// <param name="gob"></param>
     public static void clearTrailRender(GameObject gob) {
-        TrailRenderer[] TRs = gob.GetComponentsInChildren<TrailRenderer>();
-        for (int i = 0; i < TRs.Length; i++) {
-            TRs[i].Clear();
+        TrailRenderer[] trails = gob.GetComponentsInChildren<TrailRenderer>();
+        for (int i = 0; i < trails.Length; i++) {
+            trails[i].Clear();
         }
-        ParticleSystem[] ullSystem = gob.GetComponentsInChildren<ParticleSystem>();
-        for (int i = 0; i < ullSystem.Length; i++) {
-            ullSystem[i].Clear();
+        ParticleSystem[] particles = gob.GetComponentsInChildren<ParticleSystem>();
+        for (int i = 0; i < particles.Length; i++) {
+            particles[i].Clear();
         }
     }
 
@@ -96,7 +96,7 @@ public class CommonsFunc
     /// <returns></returns>
     public static string date_now_format() {
         DateTime dateTime = DateTime.Now;
-        return string.Format("{0:yyyyMMdd}", dateTime).ToString();
+        return string.Format("{0:yyyyMMdd}", dateTime);
     }
 
     /// <summary>
@@ -106,11 +106,10 @@ public class CommonsFunc
     /// <returns></returns>
     public static string MD5P(string str) {
 
-        string cl = str;
         StringBuilder pwd = new StringBuilder();
         System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create();//实例化一个md5对像
                                                                                           // 加密后是一个字节类型的数组，这里要注意编码UTF8/Unicode等的选择　
-        byte[] s = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(cl));
+        byte[] s = md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(str));
         for (int i = 0; i < s.Length; i++) {
             pwd.Append(s[i].ToString("X2"));
         }
@@ -147,7 +146,7 @@ public class CommonsFunc
 
 
 
-        return (dateTime.Ticks - 621355968000000000) / 10000000;
+        return (dateTime.Ticks - 621355968000000000) / TimeSpan.TicksPerSecond;
     }
     /// <summary>
     /// 获取 _p0,_p1,_p2之间的二次曲线 移动到 t%的坐标位置
@@ -186,25 +185,25 @@ public class CommonsFunc
     /// <summary>
     /// dotween移动路线
     /// </summary>
-    /// <param name="xx"></param>
+    /// <param name="target"></param>
     /// <param name="startPos"></param>
     /// <param name="middlePos"></param>
     /// <param name="targetPos"></param>
     /// <param name="cb"></param>
-    public static void doTweenMovePath(Transform xx, Vector3 startPos, Vector3 middlePos, Vector3 targetPos, System.Action cb, float duration = 0.3f) {
+    public static void doTweenMovePath(Transform target, Vector3 startPos, Vector3 middlePos, Vector3 targetPos, System.Action cb, float duration = 0.3f) {
 
         Vector3[] localPaths = new Vector3[3];
 
-        xx.transform.position = startPos;
+        target.position = startPos;
         localPaths[0] = startPos;
         localPaths[1] = middlePos;
         localPaths[2] = targetPos;
 
-        var Tweener = xx.DOLocalPath(localPaths, duration /*执行的时间*/, PathType.CatmullRom /*运动路径类型：直线Linear、CatMull-Rom运动曲线*/, PathMode.Full3D, 10, null);
-        Tweener.OnComplete(()=>{
+        var tweener = target.DOLocalPath(localPaths, duration /*执行的时间*/, PathType.CatmullRom /*运动路径类型：直线Linear、CatMull-Rom运动曲线*/, PathMode.Full3D, 10, null);
+        tweener.OnComplete(()=>{
             cb();
         });
-        Tweener.SetEase(Ease.InCubic);
+        tweener.SetEase(Ease.InCubic);
 
     }
 
@@ -239,24 +238,24 @@ public class CommonsFunc
 
         return UnityEngine.Random.Range(min, max + 1);
     }
-    private static string bigToShortConver(double goldaa, int countZ) {
-        string cData = string.Format("{0:n0}", goldaa).Replace(",", "");
-        int newI = cData.ToString().Length - countZ;
-        if (cData.ToString().Length % 3 == 0) {
-            if ((3 - newI) == 0) {
-                return cData.ToString().Substring(0, (newI));
+    private static string bigToShortConver(double gold, int zeroCount) {
+        string cData = string.Format("{0:n0}", gold).Replace(",", "");
+        int headLength = cData.Length - zeroCount;
+        if (cData.Length % 3 == 0) {
+            if ((3 - headLength) == 0) {
+                return cData.Substring(0, (headLength));
 
             }
-            return cData.ToString().Substring(0, newI) + "." + cData.ToString().Substring((newI), (3 - newI));
+            return cData.Substring(0, headLength) + "." + cData.Substring((headLength), (3 - headLength));
         }
 
-        return cData.ToString().Substring(0, newI) + "." + cData.ToString().Substring((newI), (3 - newI));
+        return cData.Substring(0, headLength) + "." + cData.Substring((headLength), (3 - headLength));
     }
     public static string userShortGoldNum(double gold) {
        
         string cData = string.Format("{0:n0}", gold).Replace(",", "");
-        int dlen = cData.ToString().Length / 3;
-        dlen = cData.ToString().Length % 3 > 0 ? dlen : dlen - 1;
+        int dlen = cData.Length / 3;
+        dlen = cData.Length % 3 > 0 ? dlen : dlen - 1;
         switch (dlen) {
             case 0:
                 return gold + "";
@@ -323,30 +322,30 @@ public class CommonsFunc
     /// <summary>
     /// 世界坐标转化为界面坐标
     /// </summary>
-    /// <param name="wordPosition">世界坐标</param>
+    /// <param name="worldPosition">世界坐标</param>
     /// <returns></returns>
-    public static Vector2 WordToSceneAnchorPoint(Vector3 wordPosition) {
+    public static Vector2 WordToSceneAnchorPoint(Vector3 worldPosition) {
         //把物体得世界坐标，转换为屏幕坐标
-        Vector2 ViewportPosition = (Vector2)Camera.main.WorldToScreenPoint(wordPosition);
+        Vector2 screenPosition = Camera.main.WorldToScreenPoint(worldPosition);
         //拿到屏幕宽高
-        Vector2 worldObjectScreenPosition = new Vector2(Screen.width, Screen.height);
+        Vector2 screenSize = new Vector2(Screen.width, Screen.height);
         //转化为界面坐标
-        var result = (ViewportPosition - worldObjectScreenPosition / 2) / worldObjectScreenPosition * gameSceneSize();
+        var result = (screenPosition - screenSize / 2) / screenSize * gameSceneSize();
 
         return result;
     }
     /// <summary>
     /// 世界坐标转化为界面坐标
     /// </summary>
-    /// <param name="wordPosition">世界坐标</param>
+    /// <param name="worldPosition">世界坐标</param>
     /// <returns></returns>
-    public static Vector2 WordToScenePoint(Vector3 wordPosition) {
+    public static Vector2 WordToScenePoint(Vector3 worldPosition) {
         //把物体得世界坐标，转换为屏幕坐标
-        Vector2 ViewportPosition = (Vector2)Camera.main.WorldToScreenPoint(wordPosition);
+        Vector2 screenPosition = Camera.main.WorldToScreenPoint(worldPosition);
         //拿到屏幕宽高
-        Vector2 worldObjectScreenPosition = new Vector2(Screen.width, Screen.height);
+        Vector2 screenSize = new Vector2(Screen.width, Screen.height);
         //转化为界面坐标
-        var result = (ViewportPosition) / worldObjectScreenPosition * gameSceneSize();
+        var result = screenPosition / screenSize * gameSceneSize();
 
         return result;
     }
@@ -381,11 +380,10 @@ public class CommonsFunc
     /// <param name="angle">斜边与自边的夹角</param>
     /// <returns></returns>
     public static Vector2 mathTraingleForSideGap(float hyp_length, float angle) {
-        float pai = angle * Mathf.PI / 180.0f;
-        float vx, vy, xn;
-        xn = Mathf.Sin(pai) * hyp_length;
-        vy = xn;
-        vx = -Mathf.Cos(pai) * hyp_length;
+        float radian = angle * Mathf.PI / 180.0f;
+        float vx, vy;
+        vy = Mathf.Sin(radian) * hyp_length;
+        vx = -Mathf.Cos(radian) * hyp_length;
         Vector2 result = new Vector2(vx, vy);
         return result;
     }
