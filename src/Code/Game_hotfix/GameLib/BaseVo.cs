@@ -30,8 +30,7 @@ namespace Code.Game_hotfix.GameLib
                     {
                         if (t.GetProperty(_k).PropertyType == typeof(long))
                         {
-                            long outData = long.TryParse(str, out long exact) ? exact : (long)double.Parse(str);
-                            o = Convert.ChangeType(outData.ToString(), t.GetProperty(_k).PropertyType);
+                            o = long.TryParse(str, out long exact) ? exact : (long)double.Parse(str);
                         }
                         else if (t.GetProperty(_k).PropertyType == typeof(BigInteger))
                         {
@@ -40,7 +39,7 @@ namespace Code.Game_hotfix.GameLib
                         else if (t.GetProperty(_k).PropertyType == typeof(int))
                         {
 
-                            o = Convert.ChangeType(((int)(double.Parse(str))).ToString(), t.GetProperty(_k).PropertyType);
+                            o = (int)double.Parse(str);
                         }
                         else if (t.GetProperty(_k).PropertyType == typeof(JsonData)
                              || t.GetProperty(_k).PropertyType == typeof(List<int>)
