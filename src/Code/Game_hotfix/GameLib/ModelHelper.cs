@@ -109,12 +109,12 @@ namespace Code.Game_hotfix.GameLib
             return _secret_key;
         }
 
-        public void initModelBase(string url, Hashtable extHash, Action sendBeforeAction, Action etErrorCallbackIFunc, Action<string, LitJson.JsonData> CheckErrorBreakFunc)
+        public void initModelBase(string url, Hashtable extHash, Action sendBeforeAction, Action netErrorCallbackIFunc, Action<string, LitJson.JsonData> CheckErrorBreakFunc)
         {
             baseUrl = url;
             _extHash = extHash;
             _sendBeforeAction = sendBeforeAction;
-            CallNetErrorCallbackIFunc = etErrorCallbackIFunc;
+            CallNetErrorCallbackIFunc = netErrorCallbackIFunc;
             _CheckErrorBreakFunc = CheckErrorBreakFunc;
 
         }

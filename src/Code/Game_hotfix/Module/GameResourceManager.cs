@@ -64,8 +64,7 @@ namespace Code.Game_hotfix.Module
         /// <returns></returns>
         public static Material getHurtMaterial()
         {
-            var hurtMaterial = BResources.Load<Material>("Mat/HurtMat");
-            return hurtMaterial;
+            return BResources.Load<Material>("Mat/HurtMat");
         }
         static void urlImage(Image img, string url)
         {
