@@ -248,13 +248,13 @@ namespace Code.Game_hotfix.Module.Model {
 
 
 
-		public Dictionary<string, int> RandomXX {
+		public Dictionary<string, int> RandomWeights {
 			get {
 				Dictionary<string, int> dicData = new Dictionary<string, int>();
 				string[] strs= random.Split(new char[]{','});
 				foreach(string item in strs) {
-					string[] kys = item.Split(new char[]{':'});
-					dicData.Add(kys[0].ToString(), int.Parse(kys[1]));
+					string[] pair = item.Split(new char[]{':'});
+					dicData.Add(pair[0], int.Parse(pair[1]));
 				}
 				return dicData;
 			}

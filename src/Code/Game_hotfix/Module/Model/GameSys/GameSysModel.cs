@@ -128,15 +128,15 @@ namespace Code.Game_hotfix.Module.Model.GameSys
 				return "0:00:00";
 			}
 			int h = 0;
+			int m = 0;
 			int s = 0;
-			int min1 = 0;
 			h = (int)secs / 3600;
 			secs = secs % 3600;
-			s =(int) secs / 60;
+			m =(int) secs / 60;
 			secs = secs % 60;
 
-			min1 =(int) secs;
-			return h.ToString("00")+":"+s.ToString("00")+":"+min1.ToString("00");
+			s =(int) secs;
+			return h.ToString("00")+":"+m.ToString("00")+":"+s.ToString("00");
 
 		}
 		public TimeSpan getTimeDayInGapDate(string datastr) {

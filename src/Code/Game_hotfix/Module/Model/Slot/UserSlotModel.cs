@@ -59,10 +59,10 @@ namespace Code.Game_hotfix.Module.Model.Slot {
 			if(data.convert_time> GameSysModel.getInstance().getGameServerTime()) {
 				return 0;
 			}
-			long userTmp = UserSlotModel.getInstance().data.user_spins;
-			long spins = (GameSysModel.getInstance ().getGameServerTime () - data.convert_time)/60/long.Parse(ConfigGameModel.getInstance().confs[4].value.ToString()) * long.Parse(ConfigGameModel.getInstance ().confs [5].value.ToString ());
-			if(spins+userTmp > GameSysModel.getInstance().data.FullSpin){
-				spins = System.Math.Max(0, GameSysModel.getInstance().data.FullSpin - userTmp);
+			long userSpins = UserSlotModel.getInstance().data.user_spins;
+			long spins = (GameSysModel.getInstance ().getGameServerTime () - data.convert_time)/60/ConfigGameModel.getInstance().confs[4].value * ConfigGameModel.getInstance ().confs [5].value;
+			if(spins+userSpins > GameSysModel.getInstance().data.FullSpin){
+				spins = System.Math.Max(0, GameSysModel.getInstance().data.FullSpin - userSpins);
 			}
 			return spins;
 				

@@ -66,9 +66,9 @@ namespace Code.Game_hotfix.Module.Model.Slot.Vo{
 				Dictionary<string,int> stoles = new Dictionary<string,int>();
 				if(enemy_stole_seats!=""&&enemy_stole_seats!=null) {
 					JsonData data = JsonMapper.ToObject(enemy_stole_seats);
-					foreach(KeyValuePair<string,JsonData>k2z in data) {
-						int val = k2z.Value.ToString().ToLower()=="false"?0:int.Parse(k2z.Value.ToString());
-						stoles[k2z.Key] = val;
+					foreach(KeyValuePair<string,JsonData>kv in data) {
+						int val = kv.Value.ToString().ToLower()=="false"?0:int.Parse(kv.Value.ToString());
+						stoles[kv.Key] = val;
 					}
 				}
 				return stoles;
