@@ -58,16 +58,15 @@ namespace Code.Game_hotfix.Module.View
             AudioManager.Instance.playAudio("spin_run");
             foreach (var image in items)
             {
-                Image gob = image;
-                gob.enabled = false;
-                gob.transform.Find("dim_image1").GetComponent<Image>().gameObject.SetActive(true);
-                gob.transform.Find("dim_image3").GetComponent<Image>().gameObject.SetActive(true);
-                gob.transform.Find("dim_image2").GetComponent<Image>().gameObject.SetActive(true);
+                image.enabled = false;
+                image.transform.Find("dim_image1").GetComponent<Image>().gameObject.SetActive(true);
+                image.transform.Find("dim_image3").GetComponent<Image>().gameObject.SetActive(true);
+                image.transform.Find("dim_image2").GetComponent<Image>().gameObject.SetActive(true);
                 CommonsFunc.doTweenDelay(runTime - 0.25f, 0, () => {
-                    gob.transform.Find("dim_image1").GetComponent<Image>().gameObject.SetActive(false);
-                    gob.transform.Find("dim_image2").GetComponent<Image>().gameObject.SetActive(false);
-                    gob.transform.Find("dim_image3").GetComponent<Image>().gameObject.SetActive(false);
-                    gob.enabled = true;
+                    image.transform.Find("dim_image1").GetComponent<Image>().gameObject.SetActive(false);
+                    image.transform.Find("dim_image2").GetComponent<Image>().gameObject.SetActive(false);
+                    image.transform.Find("dim_image3").GetComponent<Image>().gameObject.SetActive(false);
+                    image.enabled = true;
                 });
             }
         }
@@ -112,7 +111,6 @@ namespace Code.Game_hotfix.Module.View
         {
             for (var i = 0; i < 6; i++)
             {
-                var itemName = this.itemNames[i];
                 this.items[i].rectTransform().localPosition = this.baseItem.rectTransform().localPosition + new Vector3(0, i * hight_gap);
             }
         }

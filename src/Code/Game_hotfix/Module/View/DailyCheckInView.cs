@@ -129,28 +129,28 @@ namespace Code.Game_hotfix.Module.View
         {
             foreach (var obj in BaseModel<ConfigDailyRewardModel>.getInstance().confs)
             {
-                if (points.ContainsKey(int.Parse(obj.Value.keep_day.ToString())))
+                if (points.ContainsKey(obj.Value.keep_day))
                 {
-                    updateDailyPoint(points[int.Parse(obj.Value.keep_day.ToString())], obj.Value);
+                    updateDailyPoint(points[obj.Value.keep_day], obj.Value);
                 }
             }
         }
         private void updateDailyPoint(Image point, ConfigDailyRewardVo vo)
         {
-            var hh = vo.items.Split(';');
-            if (hh.Length>1)
+            var rewards = vo.items.Split(';');
+            if (rewards.Length>1)
             {
-                var cc = 0;
-                var dd = 80;
+                var index = 0;
+                var gap = 80;
                 var firstImg = point.transform.Find("Image");
                 var pos = firstImg.localPosition;
-                foreach (var item in hh)
+                foreach (var item in rewards)
                 {
-                    cc++;
-                    var v =  CommonsFunc.middleSeatPoint(cc, hh.Length, dd);
-                    var valueChild = ((string) item).Split(':');
+                    index++;
+                    var v =  CommonsFunc.middleSeatPoint(index, rewards.Length, gap);
+                    var valueChild = item.Split(':');
                     //第一个奖励用原有节点, 之后的奖励各复制一个
-                    var itemImg = cc == 1 ? firstImg : GameObject.Instantiate(firstImg.gameObject, point.transform).transform;
+                    var itemImg = index == 1 ? firstImg : GameObject.Instantiate(firstImg.gameObject, point.transform).transform;
                     itemImg.localPosition = pos - new Vector3(v,0);
                     itemImg.GetComponent<Image>().sprite = GameResourceManager.loadRewardItem(valueChild[0]);
                     itemImg.Find("value").GetComponent<Text>().text = valueChild[1];
@@ -159,9 +159,9 @@ namespace Code.Game_hotfix.Module.View
             }
             else
             {
-                foreach (var item in hh)
+                foreach (var item in rewards)
                 {
-                    var valueChild = ((string) item).Split(':');
+                    var valueChild = item.Split(':');
                     point.transform.Find("Image").GetComponent<Image>().sprite = GameResourceManager.loadRewardItem(valueChild[0]);
                     point.transform.Find("Image/value").GetComponent<Text>().text = valueChild[1];
                 }

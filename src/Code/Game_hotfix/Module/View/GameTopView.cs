@@ -54,10 +54,10 @@ namespace Code.Game_hotfix.Module.View
                 public void updateShields()
                 {
                     var imgs =  shield_border.GetComponentsInChildren<Image>();
-                    var cc = 0;
+                    var count = 0;
                     foreach (var img in imgs)
                     {
-                        cc++;
+                        count++;
                     }
                 }
                 

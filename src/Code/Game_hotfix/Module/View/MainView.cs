@@ -245,7 +245,7 @@ namespace Code.Game_hotfix.Module.View
                     effGo = Effect_show_coin_reward_few.gameObject;
                 }
 
-                var go = GameObject.Instantiate(effGo.gameObject, effGo.transform.parent);
+                var go = GameObject.Instantiate(effGo, effGo.transform.parent);
 				
                 go.SetActive(true);
                 go.transform.localScale = Vector3.one;
@@ -305,7 +305,6 @@ namespace Code.Game_hotfix.Module.View
 			}
 			else
 			{
-				var timeSsecond = BaseModel<GameSysModel>.getInstance().data.Restores_spin_time;
 				var sv = BaseModel<GameSysModel>.getInstance().data.Restores_spin_value;
 				spin_desc_text.text = "每" + BaseModel<GameSysModel>.getInstance().data.Restores_spin_time + "分钟" + "恢复" + sv + "点体力";
 			}

@@ -64,24 +64,24 @@ namespace Code.Game_hotfix.Module.View
         {
             obj.transform.Find("name").GetComponent<Text>().text = rankinfo.user_name;
             obj.transform.Find("score_val").GetComponent<Text>().text = rankinfo.score + "";
-            var rwards = new List<GameObject>();
-            foreach (var vv in rankinfo.reward_item.Split(';'))
+            var rewards = new List<GameObject>();
+            foreach (var item in rankinfo.reward_item.Split(';'))
             {
-                var valueChild = ((string) vv).Split(':');
+                var valueChild = item.Split(':');
                 var reward = Object.Instantiate(obj.transform.Find("reward_item").gameObject, obj.transform.Find("reward_item").parent);
-                rwards.Add(reward);
+                rewards.Add(reward);
                 reward.SetActive(true);
                 reward.GetComponent<Image>().sprite = GameResourceManager.getRewardItemSprite(valueChild[0]);
                 reward.transform.Find("value").GetComponent<Text>().text = valueChild[1];
             }
-            var cc = 0;
+            var index = 0;
 
             
-            foreach (var VA in rwards)
+            foreach (var reward in rewards)
             {
-                cc++;
-                var v = CommonsFunc.middleSeatPoint(cc, rwards.Count,50);
-                VA.transform.localPosition = VA.transform.localPosition + new Vector3(v, 0);
+                index++;
+                var v = CommonsFunc.middleSeatPoint(index, rewards.Count,50);
+                reward.transform.localPosition = reward.transform.localPosition + new Vector3(v, 0);
             }
         }
     }

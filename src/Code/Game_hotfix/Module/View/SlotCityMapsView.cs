@@ -24,13 +24,13 @@ namespace Code.Game_hotfix.Module.View
                         {
                                 ModuleManager.CLoseModule(WinEnum.SLOT_CITY_MAPS_VIEW);
                         });   
-                        var item = area.GetComponentsInChildren<Game.GameCore.GameObjctProperty>();
+                        var items = area.GetComponentsInChildren<Game.GameCore.GameObjctProperty>();
                         var infos = new List<string>();
-                        var cc = 0;
-                        foreach (var obj in item)
+                        var index = 0;
+                        foreach (var obj in items)
                         {
-                               cc++;
-                                if (BaseModel<Code.Game_hotfix.Module.Model.User.UserBuildingsModel>.getInstance().data.city_id  > cc)
+                               index++;
+                                if (BaseModel<Code.Game_hotfix.Module.Model.User.UserBuildingsModel>.getInstance().data.city_id  > index)
                                 {
                                         obj.GetComponent<Image>().sprite = GameResourceManager.getSprite("Image/slotmaps/map_area_succ");
                                 }

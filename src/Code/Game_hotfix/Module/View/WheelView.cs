@@ -62,9 +62,9 @@ namespace Code.Game_hotfix.Module.View
                 fpsIncrementSpeed = 1;
                 all_time = 2;
                 isSpeedDownFinish = false;
-                var aa = CommonsFunc.Range(0, 7);
-                setResult(aa);
-                Debug.LogError("result_index========" + aa);
+                var result_index = CommonsFunc.Range(0, 7);
+                setResult(result_index);
+                Debug.LogError("result_index========" + result_index);
 
             });
         }
