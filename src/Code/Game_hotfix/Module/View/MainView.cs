@@ -107,12 +107,12 @@ namespace Code.Game_hotfix.Module.View
 
 		private void initSlotCols()
 		{
-			foreach (var vector2 in colsPos)
+			foreach (var pos in colsPos)
 			{
-				var s = new Component_SlotCols();
-				s.init(RectContent.transform);
-				s.Transform.rectTransform().anchoredPosition = vector2;
-				slotCols.Add(s);
+				var slotCol = new Component_SlotCols();
+				slotCol.init(RectContent.transform);
+				slotCol.Transform.rectTransform().anchoredPosition = pos;
+				slotCols.Add(slotCol);
 			}
 		}
 		
@@ -258,13 +258,13 @@ namespace Code.Game_hotfix.Module.View
         /// 用于直接显示上次结果的
         /// </summary>
         public void justShowResult(){
-            var l= BaseModel<UserSlotModel>.getInstance().data.LastResult;
-			if(l.Count>0){
+            var lastResult= BaseModel<UserSlotModel>.getInstance().data.LastResult;
+			if(lastResult.Count>0){
 				int i = 0;
 				foreach (var slotCol in slotCols)
 				{
 					i++;
-					slotCol.justShowResult(i,l);
+					slotCol.justShowResult(i,lastResult);
 				}
             }
         }
@@ -279,14 +279,14 @@ namespace Code.Game_hotfix.Module.View
 			BaseModel<UserSlotModel>.getInstance().API_result(curr_spin_level, () =>
             {
                 updateUserSpin();
-                var l = BaseModel<UserSlotModel>.getInstance().data.LastResult;
+                var lastResult = BaseModel<UserSlotModel>.getInstance().data.LastResult;
                 isShowResultFinish = false;
                 
                 int i = 0;
                 foreach (var slotCol in slotCols)
                 {
                     i++;
-                    slotCol.startRun(0.65f+ i * 0.25f,i,l);
+                    slotCol.startRun(0.65f+ i * 0.25f,i,lastResult);
                 }
             });
 		}
@@ -305,8 +305,8 @@ namespace Code.Game_hotfix.Module.View
 			}
 			else
 			{
-				var sv = BaseModel<GameSysModel>.getInstance().data.Restores_spin_value;
-				spin_desc_text.text = "每" + BaseModel<GameSysModel>.getInstance().data.Restores_spin_time + "分钟" + "恢复" + sv + "点体力";
+				var spinValue = BaseModel<GameSysModel>.getInstance().data.Restores_spin_value;
+				spin_desc_text.text = "每" + BaseModel<GameSysModel>.getInstance().data.Restores_spin_time + "分钟" + "恢复" + spinValue + "点体力";
 			}
 		}
 
