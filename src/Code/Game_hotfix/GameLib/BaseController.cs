@@ -135,7 +135,7 @@ namespace Code.Game_hotfix.GameLib
 
             this.checkAndSetPopWindow();
 
-            Transform root = (UIManager.Inst.GetWindow((int)controller_name) as BaseView).Transform;
+            Transform root = (getWindow() as BaseView).Transform;
             if (root.GetComponent<RectTransform>() != null)
             {
                 if (root.gameObject.GetComponent<Canvas>() == null)
